@@ -4,10 +4,10 @@ namespace Skieer.AutoUpdater
 {
     public class FileUpdatedEventArgs : EventArgs
     {
-        public FileUpdatedEventArgs(int updatedFileCount, int tatol)
+        public FileUpdatedEventArgs(int updatedFileCount, int total)
         {
             UpdatedFileCount = updatedFileCount;
-            Tatol = tatol;
+            Total = total;
         }
 
         public int UpdatedFileCount { get; }
@@ -15,6 +15,6 @@ namespace Skieer.AutoUpdater
         /// <summary>
         /// All the files of the update.
         /// </summary>
-        public int Tatol { get; }
+        public int Total { get; }
     }
 }
